@@ -310,7 +310,7 @@ namespace ThemaG
         /// Builds one line per missing corner for display. The text is empty when all four corners
         /// are present.
         /// </summary>
-        private static bool FindLonLatQuad(List<MarkBox> mBox, out double lonMin, out double latMin, out double lonMax, out double latMax, out string messages)
+        public static bool FindLonLatQuad(List<MarkBox> mBox, out double lonMin, out double latMin, out double lonMax, out double latMax, out string messages)
         {
             bool topLeft;
             bool topRight;

@@ -396,10 +396,12 @@ namespace ThemaG
 
 		}
         /// <summary>
-        ///  for image mapping slice a swath of a 24 bit per pixel image and return it organized as BmpPixels. Red, Blue, and Green channels are available.
+        ///  for image mapping slice a swath of the scan (1-bit, 8-bit grey or 24-bit RGB) and return it organized as BmpPixels. Red, Blue, and Green channels are available.
         /// </summary>
         public BmpPixel[,] ExtractScanSwath(int SwathTop, int SwathHeight)
 		{
+			if (scanBitsPerBand < 8)
+				return Extract1BitScanSwath(SwathTop, SwathHeight);
             int row, col;
 			row = col = -999;
 			try
@@ -410,17 +412,24 @@ namespace ThemaG
 					return null;
 				}
 				BmpPixel[,] Swath = new BmpPixel[SwathHeight, scanWidth];
-				byte[] buffer = new byte[scanWidth * 3];
+				byte[] buffer = new byte[scanWidth * scanBytesPerPixel];
 
 				for (row = 0; row < SwathHeight; row++)
 				{
 					file.Seek(this.scanLineOffsets[SwathTop + row], SeekOrigin.Begin);
-					file.Read(buffer, 0, scanWidth * 3);
+					file.Read(buffer, 0, scanWidth * scanBytesPerPixel);
 					for (col = 0; col < scanWidth; col++)
 					{
-						Swath[row, col].red = buffer[3 * col];
-						Swath[row, col].green = buffer[3 * col + 1];
-						Swath[row, col].blue = buffer[3 * col + 2];
+						if (scanBytesPerPixel == 3)
+						{
+							Swath[row, col].red = buffer[3 * col];
+							Swath[row, col].green = buffer[3 * col + 1];
+							Swath[row, col].blue = buffer[3 * col + 2];
+						}
+						else // only one byte/pixel
+						{
+							Swath[row, col].red = Swath[row, col].green = Swath[row, col].blue = buffer[col];
+						}
 					}
 				}
 				return Swath;

@@ -350,6 +350,8 @@ namespace ThemaG
             if (deltaU != 0 || deltaV != 0)
             {
                 GetImage(new Point(CenterUV.X + deltaU, CenterUV.Y + deltaV));
+                MarkUV = CenterUV;
+                Common.UpdateGridViewFromMarks();
                 DrawPointsOfInterest(true, false, false);
             }
         } // end of myKeyDown
