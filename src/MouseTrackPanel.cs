@@ -248,6 +248,9 @@ namespace ThemaG
         { 
             this.mapBox = mapBox;
             this.thisParent = thisParent;
+            // Mono has no WS_EX_TRANSPARENT, so this panel shows the map itself and follows it.
+            mapBox.Paint += delegate { Invalidate(); };
+            mapBox.LocationChanged += delegate { Invalidate(); };
         }
 
         // mouse is entering so focus mouse wheel events on this panel
@@ -428,6 +431,10 @@ namespace ThemaG
         }
 
         // disables default onpaintbackground behavior
-        protected override void OnPaintBackground(PaintEventArgs e) { }
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            if (mapBox != null && mapBox.Image != null)
+                e.Graphics.DrawImage(mapBox.Image, mapBox.Left - Left, mapBox.Top - Top);
+        }
     }
 }

@@ -472,10 +472,10 @@ namespace ThemaG
 
         private void findInitialZoom()
         {
-            // Integer division: a 4000-wide image in a 900-wide panel gives 4, so the whole image
-            // fits at most zoom within the panel.
-            int PixelZoomX = (int)(mapImage.Width / Width);
-            int PixelZoomY = (int)(mapImage.Height / Height);
+            // Rounded up: a 4000-wide image in a 900-wide panel gives 5, so the whole image
+            // fits at most zoom within the panel, and a smaller image gives 1.
+            int PixelZoomX = (int)Math.Ceiling((double)mapImage.Width / Width);
+            int PixelZoomY = (int)Math.Ceiling((double)mapImage.Height / Height);
             perPixelZoom = PixelZoomX > PixelZoomY ? PixelZoomX : PixelZoomY;
             initialPixelZoom = perPixelZoom;
 
