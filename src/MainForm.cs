@@ -407,9 +407,16 @@ namespace ThemaG
             }
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.Filter = "GeoTIFF (*.tif)|*.tif";
-            if (dlg.ShowDialog() != DialogResult.OK) { return; }
+            if (dlg.ShowDialog() == DialogResult.OK) { CreateGeoTIFF(dlg.FileName); }
+        }
+
+        /// <summary>
+        /// Shows Georef for the active region with the fitted projection; its OK writes the file.
+        /// </summary>
+        public DialogResult CreateGeoTIFF(string fileName)
+        {
             Rectangle R = Common.activeRegion;
-            new Georef(dlg.FileName, fitProjection, Common.imageFile, lsFit, Common.controlMarks, R.Left, R.Right, R.Top, R.Bottom).ShowDialog();
+            return new Georef(fileName, fitProjection, Common.imageFile, lsFit, Common.controlMarks, R.Left, R.Right, R.Top, R.Bottom).ShowDialog();
         }
 
         private void MNU_Exit_Click(object sender, EventArgs e)
