@@ -258,6 +258,7 @@ namespace ThemaG
             this.PNL_WorkingBox.Name = "PNL_WorkingBox";
             this.PNL_WorkingBox.Size = new System.Drawing.Size(240, 240);
             this.PNL_WorkingBox.TabIndex = 0;
+            this.PNL_WorkingBox.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.PNL_WorkingBox_ControlAdded);
             // 
             // PNL_Right
             // 

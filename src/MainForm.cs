@@ -130,6 +130,28 @@ namespace ThemaG
             DGV_Marks.Rows.Add();
         }
 
+        /// <summary>
+        /// The mark in the working box takes the keys: a click gives it the focus, and the arrows
+        /// reach its KeyDown handler.
+        /// </summary>
+        private void PNL_WorkingBox_ControlAdded(object sender, ControlEventArgs e)
+        {
+            e.Control.MouseDown -= MarkBox_MouseDown;
+            e.Control.MouseDown += MarkBox_MouseDown;
+            e.Control.PreviewKeyDown -= MarkBox_PreviewKeyDown;
+            e.Control.PreviewKeyDown += MarkBox_PreviewKeyDown;
+        }
+
+        private void MarkBox_MouseDown(object sender, MouseEventArgs e)
+        {
+            ((Control)sender).Focus();
+        }
+
+        private void MarkBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            e.IsInputKey = true;
+        }
+
         private void DGV_Marks_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex < 0 || e.RowIndex >= Common.controlMarks.Count) { return; }

@@ -173,7 +173,9 @@ namespace ThemaG
 		/// </summary>
 		void this_LostFocus(object sender, EventArgs e)
 		{
-			this.Dispose();
+			// Disposing takes the focus away too; Mono crashes on a Dispose inside Dispose.
+			if (!this.Disposing)
+				this.Dispose();
 		}
 
 		private void button_Click(object sender, EventArgs e)
