@@ -272,7 +272,7 @@ namespace ThemaG
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1600, 900);
+            this.ClientSize = new System.Drawing.Size(1600, 1000);
             this.Controls.Add(this.PNL_NavHolder);
             this.Controls.Add(this.PNL_Middle);
             this.Controls.Add(this.PNL_Right);
