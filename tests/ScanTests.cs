@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ThemaG;
+using Xunit;
+
+public class ScanTests
+{
+    static readonly string[] Kinds = { "rgb", "grey", "bit1" };
+
+    /// <summary>Each kind opens as the menu opens it: thumbnail made beside it, shown in a new NavPanel; the previous scan's marks go.</summary>
+    [Fact]
+    public void OpenScanMakesThumbnailAndShowsMapForEachKind()
+    {
+        MainForm form = Harness.Start();
+        SyntheticMap map = new SyntheticMap();
+        Point p = map.Pixel(-98, 41);
+        NavPanel before = null;
+        foreach (string kind in Kinds)
+        {
+            string scan = map.Write(kind), thumbFile = Path.ChangeExtension(scan, ".bmp");
+            File.Delete(thumbFile);
+            Assert.Empty(Harness.Modal(() => Assert.True(form.OpenScan(scan))));
+            Assert.True(File.Exists(thumbFile));
+            Assert.Empty(Common.controlMarks);
+            Assert.Equal(0, Common.markBoxGridView.RowCount);
+            NavPanel nav = Common.navPanel;
+            Assert.NotSame(before, nav);
+            Assert.Equal(new Control[] { nav }, Common.navPanelHolder.Controls.Cast<Control>());
+            Assert.Equal(Common.navPanelHolder.ClientSize, nav.Size);
+            Assert.Equal(new Rectangle(0, 0, SyntheticMap.Width, SyntheticMap.Height), Common.activeRegion);
+
+            Bitmap thumb = Common.imageFile.ThumbImage, shown = (Bitmap)nav.Controls.OfType<PictureBox>().Single().Image;
+            Assert.Equal(SyntheticMap.Width / 5, thumb.Width);
+            int ox = shown.Width / 2 - thumb.Width / 2, oy = shown.Height / 2 - thumb.Height / 2, wrong = 0, dark = 0;
+            for (int x = 4; x < thumb.Width - 4; x++)
+            {
+                for (int y = 4; y < thumb.Height - 4; y++)
+                {
+                    Color c = thumb.GetPixel(x, y);
+                    if (c.ToArgb() != shown.GetPixel(ox + x, oy + y).ToArgb()) { wrong++; }
+                    if (c.GetBrightness() < 0.5) { dark++; }
+                }
+            }
+            Assert.True(wrong == 0 && dark > 200 && dark < 5000, kind + ": " + wrong + " differ, " + dark + " dark");
+            Assert.Empty(Harness.Modal(() => Harness.PlaceMark(form, p.X, p.Y, -98, 41)));
+            before = nav;
+        }
+    }
+
+    /// <summary>A compressed TIFF gives ImageFile's message, and the previous view and marks are gone.</summary>
+    [Fact]
+    public void CompressedScanIsRefusedAndLeavesNoView()
+    {
+        MainForm form = Harness.Start();
+        SyntheticMap map = new SyntheticMap();
+        Point p = map.Pixel(-98, 41);
+        Assert.Empty(Harness.Modal(() =>
+        {
+            Assert.True(form.OpenScan(map.Write("rgb")));
+            Harness.PlaceMark(form, p.X, p.Y, -98, 41);
+        }));
+        bool opened = true;
+        List<string> texts = Harness.Modal(() => opened = form.OpenScan(map.Write("lzw")));
+        Assert.False(opened);
+        Assert.Contains(texts, t => t.EndsWith("Can only process uncompressed tif files"));
+        Assert.Empty(Common.navPanelHolder.Controls);
+        Assert.Empty(Common.controlMarks);
+    }
+
+    /// <summary>ExtractScanSwath (Georef's reader) gives the pixels ExtractScanRectangle gives, for every kind.</summary>
+    [Fact]
+    public void ScanSwathMatchesScanRectangleForEachKind()
+    {
+        MainForm form = Harness.Start();
+        SyntheticMap map = new SyntheticMap();
+        int top = map.Pixel(-98, 41).Y - 25, height = 50;
+        foreach (string kind in Kinds)
+        {
+            ImageFile img = null;
+            BmpPixel[,] swath = null;
+            Bitmap rect = null;
+            Assert.Empty(Harness.Modal(() =>
+            {
+                Assert.True(form.OpenScan(map.Write(kind)));
+                img = Common.imageFile;
+                swath = img.ExtractScanSwath(top, height);
+                rect = img.ExtractScanRectangle(new Rectangle(0, top, img.ScanWidth, height));
+            }));
+            int wrong = 0, dark = 0;
+            for (int y = 0; y < height; y++)
+            {
+                for (int x = 0; x < img.ScanWidth; x++)
+                {
+                    Color c = rect.GetPixel(x, y);
+                    BmpPixel s = swath[y, x];
+                    if (c.R != s.red || c.G != s.green || c.B != s.blue) { wrong++; }
+                    if (s.red == 0) { dark++; }
+                }
+            }
+            Assert.True(wrong == 0 && dark > 100, kind + ": " + wrong + " differ, " + dark + " dark");
+        }
+    }
+}
