@@ -15,6 +15,11 @@ static class Harness
 {
     public static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "themag-tests-" + Guid.NewGuid().ToString("N"))).FullName;
 
+    static Harness()
+    {
+        AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(Dir, true); };
+    }
+
     /// <summary>
     /// A fresh MainForm, shown, with Common's shared state back at its start values.
     /// </summary>
