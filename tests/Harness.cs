@@ -13,11 +13,14 @@ using ThemaG;
 /// </summary>
 static class Harness
 {
-    public static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "themag-tests-" + Guid.NewGuid().ToString("N"))).FullName;
+    // Scans and files the tests make, in the test output folder, made anew each run.
+    public static readonly string Dir = Scratch();
 
-    static Harness()
+    static string Scratch()
     {
-        AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(Dir, true); };
+        string d = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scratch");
+        if (Directory.Exists(d)) { Directory.Delete(d, true); }
+        return Directory.CreateDirectory(d).FullName;
     }
 
     /// <summary>
