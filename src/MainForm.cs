@@ -233,14 +233,13 @@ namespace ThemaG
         {
             string[] lines = File.ReadAllLines(fileName);
             List<string[]> parts = new List<string[]>();
-            MarkType type;
             double d;
             int n;
             for (int i = 0; i < lines.Length; i++)
             {
                 if (lines[i].Trim().Length == 0) { continue; }
                 string[] p = lines[i].Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (p.Length != 5 || !Enum.TryParse(p[0], out type)
+                if (p.Length != 5 || !Enum.IsDefined(typeof(MarkType), p[0])
                     || !Double.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out d)
                     || !Double.TryParse(p[2], NumberStyles.Float, CultureInfo.InvariantCulture, out d)
                     || !Int32.TryParse(p[3], out n) || !Int32.TryParse(p[4], out n))
