@@ -421,11 +421,9 @@ namespace ThemaG
 
         private void MNU_CreateGeoTIFF_Click(object sender, EventArgs e)
         {
-            if (lsFit == null)
-            {
-                Common.UpdateMarksFromDataView();
-                if (!Common.projectionLayout.ValidateAllFields() || !FitMarks()) { return; }
-            }
+            Common.UpdateMarksFromDataView();
+            if (!Common.projectionLayout.ValidateAllFields()) { return; }
+            if (lsFit == null && !FitMarks()) { return; }
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.Filter = "GeoTIFF (*.tif)|*.tif";
             if (dlg.ShowDialog() == DialogResult.OK) { CreateGeoTIFF(dlg.FileName); }
