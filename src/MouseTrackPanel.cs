@@ -430,7 +430,7 @@ namespace ThemaG
             }
         }
 
-        // disables default onpaintbackground behavior
+        // paints the map beneath in place of the default background
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             if (mapBox != null && mapBox.Image != null)
