@@ -307,9 +307,12 @@ namespace ThemaG
             double lonMin, latMin, lonMax, latMax, rmse, bestRmse = Double.PositiveInfinity;
             Common.FindLonLatQuad(marks, out lonMin, out latMin, out lonMax, out latMax);
 
+            bool nLon0, nLat0, nLat1, nLat2, nUtm, nScale;
             foreach (MapProjection MP in Common.projectionLayout.ProjList)
             {
-                if (MP.Lon0 == eValue || MP.Lat0 == eValue || MP.Lat1 == eValue || MP.Lat2 == eValue || MP.UTMzone == eValue)
+                MP.ParmsNeeded(MP.Name, out nLon0, out nLat0, out nLat1, out nLat2, out nUtm, out nScale);
+                if ((nLon0 && MP.Lon0 == eValue) || (nLat0 && MP.Lat0 == eValue) || (nLat1 && MP.Lat1 == eValue)
+                    || (nLat2 && MP.Lat2 == eValue) || (nUtm && MP.UTMzone == eValue))
                 {
                     double lon0 = (lonMin + lonMax) / 2, lat0 = (latMin + latMax) / 2;
                     int zone = (int)Math.Floor((lon0 + 180) / 6) % 60 + 1;
