@@ -358,6 +358,7 @@ namespace ThemaG
                 else if (err < Common.threshold3) { DGV_Marks.Rows[i].DefaultCellStyle.BackColor = Common.threshold3Color; }
                 else { DGV_Marks.Rows[i].DefaultCellStyle.BackColor = Common.threshold4Color; }
             }
+            DGV_Marks.Invalidate();
             string text = String.Format("RMSE: {0:F2} pixels ({1})", bestRmse, best.Name);
             if (results.Count > 1)
             {

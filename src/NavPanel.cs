@@ -456,7 +456,9 @@ namespace ThemaG
         {
             if (!isUpdatingView)
             {
-                Point newCenter = screenToMap(assignPoint);
+                // The clicked point in mapImage pixels, as screenToMap gives it before the scan ratio.
+                Point newCenter = new Point(scanCenterPoint.X - ((mouseTrackPanel.Width / 2) - assignPoint.X) * perPixelZoom,
+                    scanCenterPoint.Y - ((mouseTrackPanel.Height / 2) - assignPoint.Y) * perPixelZoom);
 
                 scanCenterPoint = newCenter;
                 perPixelZoom -= 2;

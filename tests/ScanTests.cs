@@ -50,6 +50,39 @@ public class ScanTests
         }
     }
 
+    /// <summary>On a view that starts zoomed out, a double-click puts the clicked point of the map at the centre, one zoom step in.</summary>
+    [Fact]
+    public void DoubleClickCentresTheClickedPoint()
+    {
+        MainForm form = Harness.Start();
+        // A view this narrow starts the 560 x 400 thumbnail at zoom 3.
+        Common.navPanelHolder.Dock = DockStyle.None;
+        Common.navPanelHolder.ClientSize = new Size(200, 140);
+        SyntheticMap map = new SyntheticMap();
+        Assert.Empty(Harness.Modal(() => Assert.True(form.OpenScan(map.Write("grey")))));
+        NavPanel nav = Common.navPanel;
+        Bitmap thumb = Common.imageFile.ThumbImage;
+        Point mark = map.Pixel(-96.5, 41.5), c = new Point(thumb.Width / 2, thumb.Height / 2);
+        Point click = new Point(nav.Width / 2 + (mark.X / 5 - c.X) / 3, nav.Height / 2 + (mark.Y / 5 - c.Y) / 3);
+        Point target = new Point(c.X + (click.X - nav.Width / 2) * 3, c.Y + (click.Y - nav.Height / 2) * 3);
+        Control mouse = nav.Controls.Cast<Control>().Single(k => k.GetType().Name == "MouseTrackPanel");
+        Harness.Call(mouse, "doubleClick", mouse, new MouseEventArgs(MouseButtons.Left, 2, click.X, click.Y, 0));
+
+        // Now at zoom 1, the canvas centre shows the thumbnail around the clicked point.
+        Bitmap shown = (Bitmap)nav.Controls.OfType<PictureBox>().Single().Image;
+        int wrong = 0, dark = 0;
+        for (int x = -20; x <= 20; x++)
+        {
+            for (int y = -20; y <= 20; y++)
+            {
+                Color t = thumb.GetPixel(target.X + x, target.Y + y);
+                if (t.ToArgb() != shown.GetPixel(shown.Width / 2 + x, shown.Height / 2 + y).ToArgb()) { wrong++; }
+                if (t.GetBrightness() < 0.5) { dark++; }
+            }
+        }
+        Assert.True(wrong == 0 && dark > 5, wrong + " differ, " + dark + " dark");
+    }
+
     /// <summary>A compressed TIFF gives ImageFile's message, and the previous view and marks are gone.</summary>
     [Fact]
     public void CompressedScanIsRefusedAndLeavesNoView()
