@@ -338,14 +338,14 @@ namespace ThemaG
                 return false;
             }
 
-            // The best one is fitted again so the marks' estimates belong to it.
+            // The best one is fitted again so the marks' estimates belong to it, after the
+            // leave-one-out fits when cross-validation errors are wanted.
             foreach (MarkBox mk in marks) { mk.MarkXY = best.LLtoXY(mk.MarkLonLat); }
-            fit.Fit(marks, -1);
             if (Common.wantCVErrors)
             {
                 for (int j = 0; j < marks.Count; j++) { fit.Fit(marks, j); }
-                fit.Fit(marks, -1);
             }
+            fit.Fit(marks, -1);
             lsFit = fit;
             fitProjection = best;
 
