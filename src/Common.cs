@@ -65,29 +65,30 @@ namespace ThemaG
 
         /// <summary>
         /// The mark-type images are loaded from embedded resources named under ThemaG.Graphics.
-        /// Each type has a plain image and a highlighted "Lit" one.
+        /// Each type has a plain image and a highlighted "Lit" one. Each read gives a new stream,
+        /// since an Image keeps reading the stream it was made from.
         /// </summary>
         public static Assembly thisExe = Assembly.GetExecutingAssembly();
-        public static System.IO.Stream streamPlus = thisExe.GetManifestResourceStream("ThemaG.Graphics.Plus.gif");
-        public static System.IO.Stream streamPlusLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.PlusLit.gif");
-        public static System.IO.Stream streamTopTee = thisExe.GetManifestResourceStream("ThemaG.Graphics.TopTee.gif");
-        public static System.IO.Stream streamTopTeeLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.TopTeeLit.gif");
-        public static System.IO.Stream streamBotTee = thisExe.GetManifestResourceStream("ThemaG.Graphics.BotTee.gif");
-        public static System.IO.Stream streamBotTeeLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.BotTeeLit.gif");
-        public static System.IO.Stream streamLeftTee = thisExe.GetManifestResourceStream("ThemaG.Graphics.LeftTee.gif");
-        public static System.IO.Stream streamLeftTeeLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.LeftTeeLit.gif");
-        public static System.IO.Stream streamRightTee = thisExe.GetManifestResourceStream("ThemaG.Graphics.RightTee.gif");
-        public static System.IO.Stream streamRightTeeLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.RightTeeLit.gif");
-        public static System.IO.Stream streamTopLeftCorn = thisExe.GetManifestResourceStream("ThemaG.Graphics.TopLeftCorn.gif");
-        public static System.IO.Stream streamTopLeftCornLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.TopLeftCornLit.gif");
-        public static System.IO.Stream streamBotLeftCorn = thisExe.GetManifestResourceStream("ThemaG.Graphics.BotLeftCorn.gif");
-        public static System.IO.Stream streamBotLeftCornLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.BotLeftCornLit.gif");
-        public static System.IO.Stream streamTopRightCorn = thisExe.GetManifestResourceStream("ThemaG.Graphics.TopRightCorn.gif");
-        public static System.IO.Stream streamTopRightCornLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.TopRightCornLit.gif");
-        public static System.IO.Stream streamBotRightCorn = thisExe.GetManifestResourceStream("ThemaG.Graphics.BotRightCorn.gif");
-        public static System.IO.Stream streamBotRightCornLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.BotRightCornLit.gif");
-        public static System.IO.Stream streamNone = thisExe.GetManifestResourceStream("ThemaG.Graphics.None.gif");
-        public static System.IO.Stream streamNoneLit = thisExe.GetManifestResourceStream("ThemaG.Graphics.NoneLit.gif");
+        public static System.IO.Stream streamPlus { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.Plus.gif"); } }
+        public static System.IO.Stream streamPlusLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.PlusLit.gif"); } }
+        public static System.IO.Stream streamTopTee { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.TopTee.gif"); } }
+        public static System.IO.Stream streamTopTeeLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.TopTeeLit.gif"); } }
+        public static System.IO.Stream streamBotTee { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.BotTee.gif"); } }
+        public static System.IO.Stream streamBotTeeLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.BotTeeLit.gif"); } }
+        public static System.IO.Stream streamLeftTee { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.LeftTee.gif"); } }
+        public static System.IO.Stream streamLeftTeeLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.LeftTeeLit.gif"); } }
+        public static System.IO.Stream streamRightTee { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.RightTee.gif"); } }
+        public static System.IO.Stream streamRightTeeLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.RightTeeLit.gif"); } }
+        public static System.IO.Stream streamTopLeftCorn { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.TopLeftCorn.gif"); } }
+        public static System.IO.Stream streamTopLeftCornLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.TopLeftCornLit.gif"); } }
+        public static System.IO.Stream streamBotLeftCorn { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.BotLeftCorn.gif"); } }
+        public static System.IO.Stream streamBotLeftCornLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.BotLeftCornLit.gif"); } }
+        public static System.IO.Stream streamTopRightCorn { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.TopRightCorn.gif"); } }
+        public static System.IO.Stream streamTopRightCornLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.TopRightCornLit.gif"); } }
+        public static System.IO.Stream streamBotRightCorn { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.BotRightCorn.gif"); } }
+        public static System.IO.Stream streamBotRightCornLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.BotRightCornLit.gif"); } }
+        public static System.IO.Stream streamNone { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.None.gif"); } }
+        public static System.IO.Stream streamNoneLit { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.NoneLit.gif"); } }
 
 
         /// <summary>
@@ -577,6 +578,7 @@ namespace ThemaG
                 markBoxGridView.Rows.RemoveAt(0);
 
             }
+            currentMarkerNum = -1;
             EnableButtons();
         }
 

@@ -152,8 +152,8 @@ namespace ThemaG
                     }
                     else
                     {
-                        // Only the first subfolder whose name contains GDAL in any case is taken,
-                        // for example "GDAL 2.1" or "release-gdal".
+                        // The first subfolder whose name contains GDAL in any case and that holds
+                        // gdal_translate is taken, for example "GDAL 2.1" or "release-gdal".
                         string[] dirs = Directory.GetDirectories(dirn);
                         foreach (string d in dirs)
                         {
@@ -178,7 +178,8 @@ namespace ThemaG
                                 {
                                     GDAL_Warp = Dir + "\\bin\\gdalwarp.exe";
                                 }
-                                return true;
+                                if (GDAL_Translate != null)
+                                    return true;
                             }
                         }
                     }

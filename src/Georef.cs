@@ -143,8 +143,8 @@ namespace ThemaG
                 GeorefFile.FlushCache();
             }                   // end using GeorefFile
 
-            // This always returns true. A cancel only stops the row loop early.
-            return true;
+            // A cancel stops the row loop early, and the unfinished file is not a success.
+            return !canceled;
         }       // end of MakeGeoreffile
 
         /// <summary>
@@ -414,9 +414,10 @@ namespace ThemaG
 
         private void Georef_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // This is keyed on the canceled flag rather than DialogResult. The file is deleted
-            // even when the OK handler finishes after a cancel made during writing.
-            if (canceled)
+            // This is keyed on the canceled flag rather than DialogResult. Only a file this form
+            // began writing (OK was clicked, which disables it) is deleted; one that was there
+            // before is left alone.
+            if (canceled && !btn_OK.Enabled)
             {
                 // delete the file if canceled, possibly corrupted file
                 if (System.IO.File.Exists(outputFileName))

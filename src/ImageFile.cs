@@ -146,7 +146,11 @@ namespace ThemaG
 
 					// this is prime bmp20 file, maybe others.  All are 8bpp RGB (but with a blank pallette because RGB...)
 					if (ThumbImage.PixelFormat != PixelFormat.Format24bppRgb)
-						ThumbImage = ConvertToRGB(ThumbImage);
+					{
+						Bitmap original = ThumbImage;
+						ThumbImage = ConvertToRGB(original);
+						original.Dispose();
+					}
 			
 					this.thumbFileName = thumbFileName;
 					thumbHeight = ThumbImage.Height;
@@ -574,7 +578,7 @@ namespace ThemaG
                 { 4, "Long" },
                 { 5, "Rational" },
                 { 6, "Signed Byte" },
-                { 7, "8-bit chunk" },
+                { 7, "8-bit chunk Bytes" },
                 { 8, "Signed Short" },
                 { 9, "Signed Long" },
                 { 10, "Signed Rational" },
@@ -667,7 +671,7 @@ namespace ThemaG
 					}
 					else if (typeName == "Rational")
 					{
-						numOffsets = 2 * numValues;
+						numOffsets = 8 * numValues;
 						intVals = new long[numValues];
 					}
 					else if (typeName == "Signed Byte")
@@ -677,7 +681,7 @@ namespace ThemaG
 					}
 					else if (typeName == "8-bit chunk Bytes")
 					{
-						numOffsets = 8 * numValues;
+						numOffsets = numValues;
 						vals = new byte[numValues];
 					}
 					else if (typeName == "Signed Short")
@@ -692,7 +696,7 @@ namespace ThemaG
 					}
 					else if (typeName == "Signed Rational")
 					{
-						numOffsets = 2 * numValues;
+						numOffsets = 8 * numValues;
 						intVals = new long[numValues];
 					}
 					else if (typeName == "Float")
@@ -745,7 +749,7 @@ namespace ThemaG
 						}
 						else if (typeName.Contains("Short"))
 						{
-							intVals[j] = ff.ReadInt16();
+							intVals[j] = typeName == "Short" ? (long)ff.ReadUInt16() : ff.ReadInt16();
 							dataType = "long";
 						}
 						else if (typeName.Contains("Float"))
@@ -773,9 +777,9 @@ namespace ThemaG
 						else if (dataType == "long")
 							ss += Convert.ToString(intVals[k]);
 						else if (dataType == "double")
-							ss += Convert.ToString(dblVals[0]);
+							ss += Convert.ToString(dblVals[k]);
 						else
-							ss = dataType;
+							ss += dataType;
 						ss += " ";
 					}
 					if (numValues > 4)
@@ -817,7 +821,7 @@ namespace ThemaG
 							if(!valid1Bitsize.Contains(intVals[n]))
 							{
 								MessageBox.Show("Can only process 1 or 8 bits/channel files");
-								continue;
+								return false;
 							}
 							else
 								this.scanBitsPerBand = (int)intVals[n];

@@ -151,7 +151,9 @@ namespace ThemaG
             CrosshairColor = Common.markBoxColor;
             SubRectColor = Common.markBoxColor;
             // New pens are made because the colour and border width may have changed with the
-            // layout.
+            // layout; the old ones are released.
+            crossPen.Dispose();
+            subRectPen.Dispose();
             crossPen = new Pen(CrosshairColor, 1);
             subRectPen = new Pen(SubRectColor, Common.markBoxBorderWidth);
             // Re-extracting at the current centre clamps it to the new FullSize and replaces
@@ -408,9 +410,10 @@ namespace ThemaG
         public double SearchForMark()
         {
 
-            // plot every possible template position over the box and search for the one with the
-            // smallest RMS mismatch.  The search limits are taken from the "rotatedMarkBox" so that
-            // the template never extends past the edge of the box.
+            // plot every template position whose centre lies in the search window (SearchSize,
+            // centred in the box) and search for the one with the smallest RMS mismatch.  The
+            // limits are also taken from the "rotatedMarkBox" so that the template never extends
+            // past the edge of the box.
 
             patternMismatch = 1e80; // start with very large mismatch
             Point testPt = new Point(0, 0);
@@ -423,8 +426,10 @@ namespace ThemaG
 
             // the x and y indices of CheckXY are limited such that CheckXY doesn't go past
             // the array bound
-            int x0 = -rotatedMarkBox.Left + 1, x1 = Width - rotatedMarkBox.Right - 1;
-            int y0 = -rotatedMarkBox.Top + 1, y1 = Height - rotatedMarkBox.Bottom - 1;
+            int x0 = Math.Max(-rotatedMarkBox.Left + 1, Width / 2 - SearchSize.Width / 2);
+            int x1 = Math.Min(Width - rotatedMarkBox.Right - 1, Width / 2 - SearchSize.Width / 2 + SearchSize.Width);
+            int y0 = Math.Max(-rotatedMarkBox.Top + 1, Height / 2 - SearchSize.Height / 2);
+            int y1 = Math.Min(Height - rotatedMarkBox.Bottom - 1, Height / 2 - SearchSize.Height / 2 + SearchSize.Height);
 
             for (int centerU = x0; centerU <= x1; centerU++)
             {
@@ -462,7 +467,7 @@ namespace ThemaG
             double dx = 0.00001;    // assumed perturbation in Longitude in the next line
             Point P;
             Pointd XY0, XY1;
-            bool projListExists = (Common.projectionLayout.ProjList[0] != null);
+            bool projListExists = (Common.projectionLayout.ProjList.Count > 0 && Common.projectionLayout.ProjList[0] != null);
             if (projListExists)
             {
                 XY0 = Common.projectionLayout.ProjList[0].LLtoXY(

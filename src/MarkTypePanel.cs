@@ -50,7 +50,7 @@ namespace ThemaG
 			// other.
 			this.buttonPlus.Location = new Point(21, 21);
 			this.buttonPlus.Name = "buttonPlus";
-			// Every Image.FromStream call builds a new Image from the shared stream. The hover and
+			// Every Image.FromStream call builds a new Image from a new stream. The hover and
 			// leave handlers below replace this Image on each mouse move in or out.
 			this.buttonPlus.Image = Image.FromStream(Common.streamPlus);
 			this.buttonPlus.Size = new Size(22, 22);
@@ -151,7 +151,8 @@ namespace ThemaG
 			this.buttonNone.MouseLeave += new EventHandler(button_MouseLeave);
 			
 			// MarkTypePanel
-			this.ClientSize = new Size(64, 64);
+			// Tall enough for the None row below the grid: 63 + 22 = 85.
+			this.ClientSize = new Size(64, 85);
 			this.Controls.Add(this.buttonPlus);
 			this.Controls.Add(this.buttonTopTee);
 			this.Controls.Add(this.buttonBotTee);

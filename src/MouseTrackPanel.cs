@@ -17,29 +17,20 @@ namespace ThemaG
         NavPanel thisParent;
 
         System.Reflection.Assembly thisExe;
-        System.IO.Stream zoomInStream;                              // stream with ZoomIn graphic
-        System.IO.Stream zoomInLitStream;                           // stream with ZoomInLit graphic
-        System.IO.Stream zoomOutStream;                             // stream with ZoomOut graphic
-        System.IO.Stream zoomOutLitStream;                          // stream with ZoomOutLit graphic
-        System.IO.Stream controlAddStream;                          // stream ad graphic for "Add a Control Point"
-        System.IO.Stream controlAddLitStream;                       // stream for "Add a Control Point" graphic when cursor
-        System.IO.Stream regionDefineStream;
-        System.IO.Stream regionDefineLitStream;
+        // Each use reads a new stream, since an Image keeps reading the stream it was made from.
+        System.IO.Stream zoomInStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomIn.gif"); } } // stream with ZoomIn graphic
+        System.IO.Stream zoomInLitStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomInLit.gif"); } } // stream with ZoomInLit graphic
+        System.IO.Stream zoomOutStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomOut.gif"); } } // stream with ZoomOut graphic
+        System.IO.Stream zoomOutLitStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomOutLit.gif"); } } // stream with ZoomOutLit graphic
+        System.IO.Stream controlAddStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.AddControlMark.gif"); } } // stream ad graphic for "Add a Control Point"
+        System.IO.Stream controlAddLitStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.AddControlMarkLit.gif"); } } // stream for "Add a Control Point" graphic when cursor
+        System.IO.Stream regionDefineStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.Region.gif"); } }
+        System.IO.Stream regionDefineLitStream { get { return thisExe.GetManifestResourceStream("ThemaG.Graphics.RegionLit.gif"); } }
 
         public ZoomControlsPanel(int parentWidth, int componentWidth, NavPanel thisParent)
         {
             // INITIALIZE PARTS SET UP BY RESOURCE FILES
             thisExe = System.Reflection.Assembly.GetExecutingAssembly();      // point to this executable
-            // Each Image.FromStream call below reads these same streams again, so they stay open
-            // for the life of the panel.
-            zoomInStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomIn.gif");
-            zoomInLitStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomInLit.gif");
-            zoomOutStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomOut.gif");
-            zoomOutLitStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.ZoomOutLit.gif");
-            controlAddStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.AddControlMark.gif");
-            controlAddLitStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.AddControlMarkLit.gif");
-            regionDefineStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.Region.gif");
-            regionDefineLitStream = thisExe.GetManifestResourceStream("ThemaG.Graphics.RegionLit.gif");
 
             this.parentWidth = parentWidth;
             this.componentWidth = componentWidth;
@@ -343,16 +334,16 @@ namespace ThemaG
                 {
                     // The press point is the fixed corner. The side of it the cursor is on decides
                     // whether NW or SE moves, so NW stays top-left and SE bottom-right whichever
-                    // way the user drags.
+                    // way the user drags; the other corner goes back to the press point.
                     if (e.Location.X < mouseDownPos.X)
-                        mouseNWPos.X = e.Location.X;
+                    { mouseNWPos.X = e.Location.X; mouseSEPos.X = mouseDownPos.X; }
                     else
-                        mouseSEPos.X = e.Location.X;
+                    { mouseSEPos.X = e.Location.X; mouseNWPos.X = mouseDownPos.X; }
 
                     if (e.Location.Y < mouseDownPos.Y)
-                        mouseNWPos.Y = e.Location.Y;
+                    { mouseNWPos.Y = e.Location.Y; mouseSEPos.Y = mouseDownPos.Y; }
                     else
-                        mouseSEPos.Y = e.Location.Y;
+                    { mouseSEPos.Y = e.Location.Y; mouseNWPos.Y = mouseDownPos.Y; }
 
                     Refresh();
                 } 
@@ -426,6 +417,8 @@ namespace ThemaG
                     // outline shows on both light and dark map areas.
                     g.DrawRectangle(whitePen, new Rectangle(mouseNWPos.X+1, mouseNWPos.Y+1, rectangleSize.Width, rectangleSize.Height));
                     g.DrawRectangle(blackPen, new Rectangle(mouseNWPos.X, mouseNWPos.Y, rectangleSize.Width, rectangleSize.Height)); 
+                    blackPen.Dispose();
+                    whitePen.Dispose();
                 } 
             }
         }

@@ -180,8 +180,8 @@ namespace ThemaG
             mapStart = screenToMap(startPoint);
             mapEnd = screenToMap(endPoint);
 
-            // Width and height go negative when dragging up or left; none of the clipping below
-            // normalises them.
+            // The caller passes the NW and SE corners of the drag, whichever way it went, so width
+            // and height are not negative.
             Common.activeRegion = new Rectangle(mapStart.X, mapStart.Y, mapEnd.X - mapStart.X, mapEnd.Y - mapStart.Y);
             //check for X < 0 etc
             if (Common.activeRegion.X < 0)
@@ -634,7 +634,9 @@ namespace ThemaG
             // light and dark areas alike.
             imageDrawer.DrawRectangle(regionPen2, new Rectangle(new Point(start.X+1, start.Y+1), new Size(end.X - start.X, end.Y - start.Y)));
             imageDrawer.DrawRectangle(regionPen, new Rectangle(start, new Size(end.X - start.X, end.Y - start.Y)));
-
+            imageDrawer.Dispose();
+            regionPen.Dispose();
+            regionPen2.Dispose();
             
             return regionImage;
         }
@@ -663,6 +665,7 @@ namespace ThemaG
                 {
                     if (Common.currentMarkerNum != -1)
                     {
+                        regionPen.Dispose();
                         regionPen = new Pen(Common.markBoxColor, (float)Common.markBoxBorderWidth);
 
                     }
@@ -703,6 +706,10 @@ namespace ThemaG
                 i++;
                 
             }
+            imageDrawer.Dispose();
+            regionPen.Dispose();
+            regionPen2.Dispose();
+            regionPen3.Dispose();
 
             return navImage;
         }

@@ -469,7 +469,7 @@ namespace ThemaG
             if (CB_ProjNames.SelectedIndex != 0) //n/a
             {
                 bool lon0, lat0, lat1, lat2, utm, other;
-                ProjList[0].ParmsNeeded(CB_ProjNames.SelectedItem.ToString(), out lon0, out lat0, out lat1, out lat2, out utm, out other);
+                new MapProjection().ParmsNeeded(CB_ProjNames.SelectedItem.ToString(), out lon0, out lat0, out lat1, out lat2, out utm, out other);
                 if (lon0) { TB_lon0.Enabled = true; }
                 else { TB_lon0.Enabled = false; TB_lon0.Text = ""; }
                 if (lat0) { TB_lat0.Enabled = true; }
@@ -553,7 +553,7 @@ namespace ThemaG
             }
             else if (RB_Pick.Checked && OkToEdit && (CB_ProjNames.SelectedIndex > 0))
             {
-                ProjList[0].ParmsNeeded(CB_ProjNames.SelectedItem.ToString(), out lon0, out lat0, out lat1, out lat2, out utm, out other);
+                new MapProjection().ParmsNeeded(CB_ProjNames.SelectedItem.ToString(), out lon0, out lat0, out lat1, out lat2, out utm, out other);
                 if (lon0) { TB_lon0.Enabled = true; } else { TB_lon0.Enabled = false; }
                 if (lat0) { TB_lat0.Enabled = true; } else { TB_lat0.Enabled = false; }
                 if (lat1) { TB_lat1.Enabled = true; } else { TB_lat1.Enabled = false; }
@@ -734,7 +734,7 @@ namespace ThemaG
             GB_Map.Top = GB_Projection.Top;
 
             TB_BestFitText.Text = "Requires geographic coordinate system. ";
-            TB_BestFitText.Text += "Other required map parameters vary with";
+            TB_BestFitText.Text += "Other required map parameters vary with ";
             TB_BestFitText.Text += "candidate projections.";
             LBL_lon0.Top = RB_Epsg.Top;
             TB_lon0.Top = LBL_lon0.Bottom + YLVS;

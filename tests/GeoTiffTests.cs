@@ -125,6 +125,26 @@ public class GeoTiffTests
         Harness.Modal(() => result = form.CreateGeoTIFF(canceled), f => { if (f is Georef) { Harness.Click(f, "btn_cancel_Click"); } });
         Assert.Equal(DialogResult.Cancel, result);
         Assert.False(File.Exists(canceled));
+
+        // Cancel before OK keeps a file that was there; Cancel while rows are written gives
+        // Cancel and no file.
+        File.WriteAllText(canceled, "kept");
+        Harness.Modal(() => result = form.CreateGeoTIFF(canceled), f => { if (f is Georef) { Harness.Click(f, "btn_cancel_Click"); } });
+        Assert.Equal("kept", File.ReadAllText(canceled));
+        string stopped = Path.Combine(Harness.Dir, "stopped.tif");
+        bool clicked = false;
+        Harness.Modal(() => result = form.CreateGeoTIFF(stopped), f =>
+        {
+            if (!(f is Georef) || clicked) { return; }
+            clicked = true;
+            f.BeginInvoke((Action)(() =>
+            {
+                f.BeginInvoke((Action)(() => Harness.Click(f, "btn_cancel_Click")));
+                Harness.Click(f, "btn_OK_Click");
+            }));
+        });
+        Assert.Equal(DialogResult.Cancel, result);
+        Assert.False(File.Exists(stopped));
     }
 
     /// <summary>

@@ -37,6 +37,7 @@ static class Harness
         Common.wantCVErrors = false;
         Common.DefaultMarkType = MarkType.Plus;
         Common.thumbWindowSize = new Size(240, 240);
+        Common.searchWindowSize = new Size(200, 200);
         Common.preferencesXMLFile = Path.Combine(Dir, "preferences.xml");
         MainForm form = new MainForm();
         form.Show();

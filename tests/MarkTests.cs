@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ThemaG;
 using Xunit;
@@ -53,6 +55,14 @@ public class MarkTests
         Assert.Equal(2, grid.RowCount);
         Assert.Equal(0, Common.currentMarkerNum);
         Assert.Same(m0, Common.workingBoxPanel.Controls[0]);
+
+        // The Mark Type cell's popup shows its None box whole, and clicking it sets the type.
+        Assert.Empty(Harness.Modal(() => Harness.Call(form, "DGV_Marks_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["Mark Type"].Index, 0))));
+        MarkTypePanel popup = Application.OpenForms.OfType<MarkTypePanel>().Single();
+        Control none = Harness.Find<Control>(popup, "buttonNone");
+        Assert.True(popup.ClientRectangle.Contains(none.Bounds), none.Bounds + " outside " + popup.ClientRectangle);
+        Harness.Call(popup, "button_Click", none, EventArgs.Empty);
+        Assert.Equal(MarkType.None, m0.Type);
     }
 
     /// <summary>Typed DMS and decimal lon/lat are stored in degrees and re-shown in DMS; non-integer U is refused silently (edit cancelled, old value back), an integer U moves the mark.</summary>

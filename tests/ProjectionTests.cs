@@ -112,5 +112,21 @@ public class ProjectionTests
         Assert.Equal(new[] { "Transverse Mercator", "UTM" }, PL.ProjList.Select(p => p.Name));
         Assert.Equal(1, PL.ProjList[1].SRS.IsProjected());
         Assert.Equal(0, PL.ProjList[0].SRS.IsProjected());
+
+        // No candidate checked leaves ProjList empty; the selected mark is still drawn, and a
+        // pick afterwards enables its boxes.
+        form = Harness.Start();
+        SyntheticMap map = new SyntheticMap();
+        System.Drawing.Point at = map.Pixel(-98, 41);
+        Assert.Empty(Harness.Modal(() => { Assert.True(form.OpenScan(map.Write("rgb"))); Harness.PlaceMark(form, at.X, at.Y, -98, 41); }));
+        Assert.Empty(Harness.Modal(() => RB("RB_Fit").Checked = true, f =>
+        {
+            foreach (CheckBox c in f.Controls.OfType<CheckBox>()) { c.Checked = false; }
+            f.DialogResult = DialogResult.OK;
+        }));
+        Assert.Empty(Harness.Modal(() => Harness.Click(PL, "BTN_ApplyMapParameters_Click")));
+        Assert.Empty(PL.ProjList);
+        Assert.Empty(Harness.Modal(() => Pick("Lambert Conformal Conic", null, null, null, null)));
+        Assert.True(TB("TB_lat1").Enabled);
     }
 }

@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using OSGeo.GDAL;
 using ThemaG;
 using Xunit;
 
@@ -81,6 +83,38 @@ public class ScanTests
             }
         }
         Assert.True(wrong == 0 && dark > 5, wrong + " differ, " + dark + " dark");
+    }
+
+    /// <summary>A region drag that goes right of the press point and then back left of it ends at the press point.</summary>
+    [Fact]
+    public void RegionDragBackPastThePressEndsThere()
+    {
+        MainForm form = Harness.Start();
+        Assert.Empty(Harness.Modal(() => Assert.True(form.OpenScan(new SyntheticMap().Write("grey")))));
+        NavPanel nav = Common.navPanel;
+        Control mouse = nav.Controls.OfType<MouseTrackPanel>().Single();
+        Harness.Click(nav.Controls.OfType<ZoomControlsPanel>().Single(), "buttonRegionDefine_Click");
+        Point press = new Point(nav.Width / 2, nav.Height / 2);
+        Harness.Call(mouse, "mouseDown", mouse, new MouseEventArgs(MouseButtons.Left, 1, press.X, press.Y, 0));
+        Harness.Call(mouse, "mouseMove", mouse, new MouseEventArgs(MouseButtons.Left, 0, press.X + 60, press.Y + 40, 0));
+        Harness.Call(mouse, "mouseMove", mouse, new MouseEventArgs(MouseButtons.Left, 0, press.X - 30, press.Y - 20, 0));
+        Harness.Call(mouse, "mouseUp", mouse, new MouseEventArgs(MouseButtons.Left, 1, press.X - 30, press.Y - 20, 0));
+        // At zoom 1 a screen pixel is five scan pixels.
+        Assert.Equal(new Size(150, 100), Common.activeRegion.Size);
+    }
+
+    /// <summary>A scan wider than 32767 pixels, its width a TIFF Short, with an ICC profile (a tag of undefined type) opens at its size.</summary>
+    [Fact]
+    public void WideScanWithIccProfileOpens()
+    {
+        MainForm form = Harness.Start();
+        string path = Path.Combine(Harness.Dir, "wide.tif");
+        Gdal.AllRegister();
+        using (Dataset ds = Gdal.GetDriverByName("GTiff").Create(path, 33000, 5, 1, DataType.GDT_Byte,
+            new[] { "PHOTOMETRIC=MINISBLACK", "SOURCE_ICC_PROFILE=" + Convert.ToBase64String(new byte[65536]) })) { }
+        Assert.Empty(Harness.Modal(() => Assert.True(form.OpenScan(path))));
+        Assert.Equal(33000, Common.imageFile.ScanWidth);
+        Assert.Equal(5, Common.imageFile.ScanHeight);
     }
 
     /// <summary>A compressed TIFF gives ImageFile's message, and the previous view and marks are gone.</summary>

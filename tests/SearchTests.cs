@@ -33,5 +33,18 @@ public class SearchTests
                 Assert.Equal(uv.Y, Common.markBoxGridView.Rows[i].Cells["V"].Value);
             }
         }
+
+        // A 60-pixel search window keeps the mark within 30 pixels of where it was placed, off
+        // a printed plus 50 pixels away.
+        Common.searchWindowSize = new Size(60, 60);
+        Point plus = map.Pixel(-98, 41), start = plus + new Size(50, 0);
+        Assert.Empty(Harness.Modal(() =>
+        {
+            Assert.True(form.OpenScan(map.Write("rgb")));
+            Harness.PlaceMark(form, start.X, start.Y, -98, 41);
+            Harness.Click(form, "BTN_Search_Click");
+        }));
+        Point moved = Common.controlMarks[0].MarkUV;
+        Assert.True(Math.Abs(moved.X - start.X) <= 30 && Math.Abs(moved.Y - start.Y) <= 30, moved + " for " + start);
     }
 }
