@@ -97,7 +97,7 @@ namespace ThemaG
         /// </summary>
         public static void UpdateMarksFromDataView()
         {
-            int int_iC;
+            int n;
             string strMarkType;
 
             {
@@ -112,10 +112,9 @@ namespace ThemaG
                 if (controlMarks.Count < 1) BtnSearch.Enabled = false; else BtnSearch.Enabled = true;
                 if (controlMarks.Count < 4) BtnFit.Enabled = false; else BtnFit.Enabled = true;
 
-                for (int_iC = 0; int_iC < controlMarks.Count; int_iC++)
+                for (n = 0; n < controlMarks.Count; n++)
                 {
     
-                    int n = int_iC;
                     // An empty latitude or longitude cell is read as zero degrees rather than
                     // skipping the mark.
                     if (markBoxGridView.Rows[n].Cells["Latitude"].Value != null)
@@ -139,7 +138,7 @@ namespace ThemaG
                     
                     // Pointd holds longitude in X and latitude in Y. DMSDD.ToDD accepts either the
                     // decimal or the degrees-minutes-seconds text the grid shows.
-                    controlMarks[int_iC].MarkLonLat = new Pointd(DMSDD.ToDD(forLongitude),DMSDD.ToDD(forLatitude));
+                    controlMarks[n].MarkLonLat = new Pointd(DMSDD.ToDD(forLongitude),DMSDD.ToDD(forLatitude));
                     
                     if (markBoxGridView.Rows[n].Cells["U"].Value != null)
                     {
@@ -161,10 +160,10 @@ namespace ThemaG
                         forV = 0;
                     }
 
-                    controlMarks[int_iC].MarkUV = new System.Drawing.Point(forU,forV);
+                    controlMarks[n].MarkUV = new System.Drawing.Point(forU,forV);
                     
                     //Update control mark type
-                    DataGridViewImageCell cell = (DataGridViewImageCell)markBoxGridView.Rows[int_iC].Cells["Mark Type"]; 
+                    DataGridViewImageCell cell = (DataGridViewImageCell)markBoxGridView.Rows[n].Cells["Mark Type"]; 
                     strMarkType = (string)cell.Tag;
 
                     // The tag is matched with Contains, so any text that includes a type name
@@ -173,25 +172,25 @@ namespace ThemaG
                     if (strMarkType != null)
                     {
                         if (strMarkType.Contains("Plus"))
-                        { controlMarks[int_iC].Type = MarkType.Plus; }
+                        { controlMarks[n].Type = MarkType.Plus; }
                         else if (strMarkType.Contains("BotLeftCorn"))
-                        { controlMarks[int_iC].Type = MarkType.BotLeftCorn; }
+                        { controlMarks[n].Type = MarkType.BotLeftCorn; }
                         else if (strMarkType.Contains("TopLeftCorn"))
-                        { controlMarks[int_iC].Type = MarkType.TopLeftCorn; }
+                        { controlMarks[n].Type = MarkType.TopLeftCorn; }
                         else if (strMarkType.Contains("BotRightCorn"))
-                        { controlMarks[int_iC].Type = MarkType.BotRightCorn; }
+                        { controlMarks[n].Type = MarkType.BotRightCorn; }
                         else if (strMarkType.Contains("TopRightCorn"))
-                        { controlMarks[int_iC].Type = MarkType.TopRightCorn; }
+                        { controlMarks[n].Type = MarkType.TopRightCorn; }
                         else if (strMarkType.Contains("LeftTee"))
-                        { controlMarks[int_iC].Type = MarkType.LeftTee; }
+                        { controlMarks[n].Type = MarkType.LeftTee; }
                         else if (strMarkType.Contains("RightTee"))
-                        { controlMarks[int_iC].Type = MarkType.RightTee; }
+                        { controlMarks[n].Type = MarkType.RightTee; }
                         else if (strMarkType.Contains("BotTee"))
-                        { controlMarks[int_iC].Type = MarkType.BotTee; }
+                        { controlMarks[n].Type = MarkType.BotTee; }
                         else if (strMarkType.Contains("TopTee"))
-                        { controlMarks[int_iC].Type = MarkType.TopTee; }
+                        { controlMarks[n].Type = MarkType.TopTee; }
                         else if (strMarkType.Contains("None"))
-                        { controlMarks[int_iC].Type = MarkType.None; }
+                        { controlMarks[n].Type = MarkType.None; }
                     }
                 }
             }
@@ -205,7 +204,7 @@ namespace ThemaG
         /// </summary>
         public static void UpdateGridViewFromMarks()
         {
-            int int_iC;
+            int n;
             if (controlMarks.Count < 1) SaveControlMarks.Enabled = false; else SaveControlMarks.Enabled = true;
             if (controlMarks.Count < 1) BtnSearch.Enabled = false; else BtnSearch.Enabled = true;
             if (controlMarks.Count < 4) BtnFit.Enabled = false; else BtnFit.Enabled = true;
@@ -214,16 +213,15 @@ namespace ThemaG
                 string forLatitude;
                 string forLongitude;
 
-                for (int_iC = 0; int_iC < controlMarks.Count; int_iC++)
+                for (n = 0; n < controlMarks.Count; n++)
                 {
-                    int n = int_iC;
                     if (n < markBoxGridView.RowCount)
                     {
                         // Values are formatted through DMSDD.ToDisplayString, so the grid follows
                         // the current display mode, and UpdateMarksFromDataView must be able to
                         // parse them back.
-                        forLatitude = DMSDD.ToDisplayString(controlMarks[int_iC].MarkLonLat.Y);
-                        forLongitude = DMSDD.ToDisplayString(controlMarks[int_iC].MarkLonLat.X);
+                        forLatitude = DMSDD.ToDisplayString(controlMarks[n].MarkLonLat.Y);
+                        forLongitude = DMSDD.ToDisplayString(controlMarks[n].MarkLonLat.X);
                        
                         markBoxGridView.Rows[n].Cells["Latitude"].Value = forLatitude;
                         markBoxGridView.Rows[n].Cells["Longitude"].Value = forLongitude;
@@ -232,29 +230,29 @@ namespace ThemaG
                         DataGridViewImageCell cell = (DataGridViewImageCell)markBoxGridView.Rows[n].Cells["Mark Type"];
                         // The tag passed with each image is what UpdateMarksFromDataView later
                         // matches to recover the mark type.
-                        if (controlMarks[int_iC].Type == MarkType.Plus)
+                        if (controlMarks[n].Type == MarkType.Plus)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamPlusLit), "Plus"); }
-                        else if (controlMarks[int_iC].Type == MarkType.BotLeftCorn)
+                        else if (controlMarks[n].Type == MarkType.BotLeftCorn)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamBotLeftCornLit), "BotLeftCorn"); }
-                        else if (controlMarks[int_iC].Type == MarkType.TopLeftCorn)
+                        else if (controlMarks[n].Type == MarkType.TopLeftCorn)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamTopLeftCornLit), "TopLeftCorn"); }
-                        else if (controlMarks[int_iC].Type == MarkType.BotRightCorn)
+                        else if (controlMarks[n].Type == MarkType.BotRightCorn)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamBotRightCornLit), "BotRightCorn"); }
-                        else if (controlMarks[int_iC].Type == MarkType.TopRightCorn)
+                        else if (controlMarks[n].Type == MarkType.TopRightCorn)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamTopRightCornLit), "TopRightCornn"); }
-                        else if (controlMarks[int_iC].Type == MarkType.LeftTee)
+                        else if (controlMarks[n].Type == MarkType.LeftTee)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamLeftTeeLit), "LeftTee"); }
-                        else if (controlMarks[int_iC].Type == MarkType.RightTee)
+                        else if (controlMarks[n].Type == MarkType.RightTee)
                         { mainForm.updateMarkerTypeCell(cell,  System.Drawing.Image.FromStream(Common.streamRightTeeLit), "RightTee"); }
-                        else if (controlMarks[int_iC].Type == MarkType.BotTee)
+                        else if (controlMarks[n].Type == MarkType.BotTee)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamBotTeeLit), "BotTee"); }
-                        else if (controlMarks[int_iC].Type == MarkType.TopTee)
+                        else if (controlMarks[n].Type == MarkType.TopTee)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamTopTeeLit), "TopTee"); }
-                        else if (controlMarks[int_iC].Type == MarkType.None)
+                        else if (controlMarks[n].Type == MarkType.None)
                         { mainForm.updateMarkerTypeCell(cell, System.Drawing.Image.FromStream(Common.streamNoneLit), "None"); }
 
-                        markBoxGridView.Rows[n].Cells["U"].Value = controlMarks[int_iC].MarkUV.X;
-                        markBoxGridView.Rows[n].Cells["V"].Value = controlMarks[int_iC].MarkUV.Y;
+                        markBoxGridView.Rows[n].Cells["U"].Value = controlMarks[n].MarkUV.X;
+                        markBoxGridView.Rows[n].Cells["V"].Value = controlMarks[n].MarkUV.Y;
                     }
                 }
             }

@@ -299,13 +299,13 @@ namespace ThemaG
             // IEEERemainder returns a value in [-step/2, step/2], so subtracting it rounds to the
             // nearest multiple instead of truncating. Example: 30.6 minutes with a 15-minute step
             // gives remainder 0.6 and 30.0, while 37.9 gives -7.1 and 45.0.
-            double dP = Math.IEEERemainder(Lon, LonRoundMinutes * 60);
-            double dL = Math.IEEERemainder(Lat, LatRoundMinutes * 60);
+            double dL = Math.IEEERemainder(Lon, LonRoundMinutes * 60);
+            double dP = Math.IEEERemainder(Lat, LatRoundMinutes * 60);
             double newX = 0, newY = 0;
             // A step of zero or less skips rounding for that axis and returns the value unchanged.
             if (LongitudeRoundMinutes > 0.0)
             {
-                newX = (Math.Sign(P.X) * (Lon - dP)) / 3600;
+                newX = (Math.Sign(P.X) * (Lon - dL)) / 3600;
             }
             else
             {
@@ -313,7 +313,7 @@ namespace ThemaG
             }
             if (LatitudeRoundMinutes > 0.0)
             {
-                newY = (Math.Sign(P.Y) * (Lat - dL)) / 3600;
+                newY = (Math.Sign(P.Y) * (Lat - dP)) / 3600;
             }
             else
             {

@@ -192,7 +192,7 @@ namespace ThemaG
             set { type = value; }
         }
 
-        public double PatternMisMatch
+        public double PatternMismatch
         {
             get { return patternMismatch; }
             // The setter ignores its value; patternMismatch only changes through SearchForMark and

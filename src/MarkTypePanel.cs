@@ -121,7 +121,7 @@ namespace ThemaG
 			// buttonTopRightCorn
 			this.buttonTopRightCorn.Cursor = Cursors.Hand;
 			this.buttonTopRightCorn.Location = new Point(42, 0);
-			this.buttonTopRightCorn.Name = "buttonZoomIn";
+			this.buttonTopRightCorn.Name = "buttonTopRightCorn";
 			this.buttonTopRightCorn.Image = Image.FromStream(Common.streamTopRightCorn);
 			this.buttonTopRightCorn.Size = new Size(22, 22);
 			this.buttonTopRightCorn.Click += new EventHandler(button_Click);

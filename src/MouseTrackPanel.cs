@@ -404,8 +404,8 @@ namespace ThemaG
                     Graphics g = e.Graphics;
 
                     float[] dashValues = { 5, 3.0f, 5, 3.0f };
-                    Pen blackPen = new Pen(Color.White, 2);
-                    Pen whitePen = new Pen(Color.Black, 2);
+                    Pen whitePen = new Pen(Color.White, 2);
+                    Pen blackPen = new Pen(Color.Black, 2);
                     blackPen.DashPattern = dashValues;
                     whitePen.DashPattern = dashValues;
 
@@ -415,8 +415,8 @@ namespace ThemaG
                    
                     // The black pen draws one pixel down and right of the white one, so the dashed
                     // outline shows on both light and dark map areas.
-                    g.DrawRectangle(whitePen, new Rectangle(mouseNWPos.X+1, mouseNWPos.Y+1, rectangleSize.Width, rectangleSize.Height));
-                    g.DrawRectangle(blackPen, new Rectangle(mouseNWPos.X, mouseNWPos.Y, rectangleSize.Width, rectangleSize.Height)); 
+                    g.DrawRectangle(blackPen, new Rectangle(mouseNWPos.X+1, mouseNWPos.Y+1, rectangleSize.Width, rectangleSize.Height));
+                    g.DrawRectangle(whitePen, new Rectangle(mouseNWPos.X, mouseNWPos.Y, rectangleSize.Width, rectangleSize.Height)); 
                     blackPen.Dispose();
                     whitePen.Dispose();
                 } 

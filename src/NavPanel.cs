@@ -335,13 +335,13 @@ namespace ThemaG
             bool foundAMarker = false;
 
             //full size of search window in pixels
-            double halfWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / (double)Common.imageFile.ScanWidth);
-            double halfWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / (double)Common.imageFile.ScanHeight);
+            double mapWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / (double)Common.imageFile.ScanWidth);
+            double mapWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / (double)Common.imageFile.ScanHeight);
 
 
             //screen resolution -> if zoomed in, this number is lower - a stricter search area
-            int screenWindowWidth = (int)(halfWindowWidth / 2) / perPixelZoom;
-            int screenWindowHeight = (int)(halfWindowHeight / 2) / perPixelZoom;
+            int screenWindowWidth = (int)(mapWindowWidth / 2) / perPixelZoom;
+            int screenWindowHeight = (int)(mapWindowHeight / 2) / perPixelZoom;
 
             foreach (MarkBox controlBox in Common.controlMarks)
             {
@@ -620,10 +620,10 @@ namespace ThemaG
             imageDrawer.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
             
             float[] dashValues = { 5f, 3f, 5f, 3f };
-            Pen regionPen = new Pen(Color.White, 2f);
-            Pen regionPen2 = new Pen(Color.Black, 2f);
-            regionPen.DashPattern = dashValues;
-            regionPen2.DashPattern = dashValues;
+            Pen whitePen = new Pen(Color.White, 2f);
+            Pen blackPen = new Pen(Color.Black, 2f);
+            whitePen.DashPattern = dashValues;
+            blackPen.DashPattern = dashValues;
 
             Point start, end;
 
@@ -632,11 +632,11 @@ namespace ThemaG
 
             // Black outline offset by one pixel under the white dashes so the border shows on
             // light and dark areas alike.
-            imageDrawer.DrawRectangle(regionPen2, new Rectangle(new Point(start.X+1, start.Y+1), new Size(end.X - start.X, end.Y - start.Y)));
-            imageDrawer.DrawRectangle(regionPen, new Rectangle(start, new Size(end.X - start.X, end.Y - start.Y)));
+            imageDrawer.DrawRectangle(blackPen, new Rectangle(new Point(start.X+1, start.Y+1), new Size(end.X - start.X, end.Y - start.Y)));
+            imageDrawer.DrawRectangle(whitePen, new Rectangle(start, new Size(end.X - start.X, end.Y - start.Y)));
             imageDrawer.Dispose();
-            regionPen.Dispose();
-            regionPen2.Dispose();
+            whitePen.Dispose();
+            blackPen.Dispose();
             
             return regionImage;
         }
@@ -652,8 +652,8 @@ namespace ThemaG
             imageDrawer.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
 
             Pen regionPen = new Pen(Common.markBoxColor, (float)Common.markBoxBorderWidth);
-            Pen regionPen2 = new Pen(Color.White, (float)Common.markBoxBorderWidth);
-            Pen regionPen3 = new Pen(Color.Black, (float)Common.markBoxBorderWidth);
+            Pen whitePen = new Pen(Color.White, (float)Common.markBoxBorderWidth);
+            Pen blackPen = new Pen(Color.Black, (float)Common.markBoxBorderWidth);
 
             int i = 0;
             foreach (MarkBox controlBox in Common.controlMarks)
@@ -672,14 +672,14 @@ namespace ThemaG
 
 
                     //full size of search window in pixels
-                    double halfWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / (double)Common.imageFile.ScanWidth);
-                    double halfWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / (double)Common.imageFile.ScanHeight);
+                    double mapWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / (double)Common.imageFile.ScanWidth);
+                    double mapWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / (double)Common.imageFile.ScanHeight);
 
 
-                    int boxTopLeftX = markerPoint.X - (int)(halfWindowWidth / 2 / perPixelZoom);
-                    int boxTopLeftY = markerPoint.Y - (int)(halfWindowHeight / 2 / perPixelZoom);
-                    int boxWidth = (int)(halfWindowWidth / perPixelZoom);
-                    int boxHeight = (int)(halfWindowHeight / perPixelZoom);
+                    int boxTopLeftX = markerPoint.X - (int)(mapWindowWidth / 2 / perPixelZoom);
+                    int boxTopLeftY = markerPoint.Y - (int)(mapWindowHeight / 2 / perPixelZoom);
+                    int boxWidth = (int)(mapWindowWidth / perPixelZoom);
+                    int boxHeight = (int)(mapWindowHeight / perPixelZoom);
                     Point windowPoint = new Point(boxTopLeftX, boxTopLeftY);
                     Size rectangleSize = new Size(boxWidth, boxHeight);
 
@@ -695,12 +695,12 @@ namespace ThemaG
 
                         // Black rectangle one border width outside the box; the white one below
                         // sits one border width inside.
-                        Rectangle method1 = new Rectangle(markerRegion.X - Common.markBoxBorderWidth, markerRegion.Y - Common.markBoxBorderWidth, markerRegion.Width + Common.markBoxBorderWidth * 2, markerRegion.Height + Common.markBoxBorderWidth * 2);
-                        imageDrawer.DrawRectangle(regionPen3, method1);
+                        Rectangle outerRectangle = new Rectangle(markerRegion.X - Common.markBoxBorderWidth, markerRegion.Y - Common.markBoxBorderWidth, markerRegion.Width + Common.markBoxBorderWidth * 2, markerRegion.Height + Common.markBoxBorderWidth * 2);
+                        imageDrawer.DrawRectangle(blackPen, outerRectangle);
 
 
-                        Rectangle method2 = new Rectangle(markerRegion.X + Common.markBoxBorderWidth, markerRegion.Y + Common.markBoxBorderWidth, markerRegion.Width - Common.markBoxBorderWidth * 2, markerRegion.Height - Common.markBoxBorderWidth * 2);
-                        imageDrawer.DrawRectangle(regionPen2, method2);
+                        Rectangle innerRectangle = new Rectangle(markerRegion.X + Common.markBoxBorderWidth, markerRegion.Y + Common.markBoxBorderWidth, markerRegion.Width - Common.markBoxBorderWidth * 2, markerRegion.Height - Common.markBoxBorderWidth * 2);
+                        imageDrawer.DrawRectangle(whitePen, innerRectangle);
                     }
                 }
                 i++;
@@ -708,8 +708,8 @@ namespace ThemaG
             }
             imageDrawer.Dispose();
             regionPen.Dispose();
-            regionPen2.Dispose();
-            regionPen3.Dispose();
+            whitePen.Dispose();
+            blackPen.Dispose();
 
             return navImage;
         }
