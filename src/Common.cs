@@ -397,7 +397,6 @@ namespace ThemaG
             if (Common.currentMarkerNum >= 0)
             {
                 Common.controlMarks[currentMarkerNum].DrawPointsOfInterest(true, false, false);
-                bool blSelected = markBoxGridView.Rows[currentMarkerNum].Selected;
             }
         }
 

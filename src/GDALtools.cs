@@ -45,7 +45,6 @@ namespace ThemaG
             // The data folder is assumed to be a gdal-data subfolder of Dir.
             pathValue = Dir + "\\gdal-data";
             System.Environment.SetEnvironmentVariable("GDAL_DATA", pathValue, EnvironmentVariableTarget.Process);
-            pathValue = System.Environment.GetEnvironmentVariable("GDAL_DATA");
 
             return true;
         }

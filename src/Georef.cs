@@ -135,8 +135,7 @@ namespace ThemaG
                     BilinearInterp(outHeight, outWidth, imgWidth, imgHeight, lonLo, latHi, dlon, dlat, rBand, gBand, bBand);
                 }
 
-                wkt = String.Format("Finished row {0:d} of {1:d}", outHeight, outHeight);
-                lbl_row.Text = wkt;
+                lbl_row.Text = String.Format("Finished row {0:d} of {1:d}", outHeight, outHeight);
 
                 // Pending rows are flushed before the dataset is disposed at the end of the using
                 // block.
@@ -145,7 +144,7 @@ namespace ThemaG
 
             // A cancel stops the row loop early, and the unfinished file is not a success.
             return !canceled;
-        }       // end of MakeGeoreffile
+        }       // end of MakeGeorefFile
 
         /// <summary>
         /// Gives each output pixel the colour of the nearest source pixel. The scan is read through
@@ -264,7 +263,7 @@ namespace ThemaG
 
             }       // end of main row loop - output image rows
 
-        }       // end of Make
+        }       // end of NearestPixel
 
         //// same algorithm as NearestPixel, but using bilinear interpolation to write output map pixels.
         void BilinearInterp(
@@ -358,16 +357,16 @@ namespace ThemaG
                     //// do the bilinear interpolation
 
                     // interpolate in vertical direction on left and right sides of pixel
-                    Y = Y - (double)it;
-                    rLeft = ((1 - Y) * (double)pUL.red + Y * (double)pLL.red);
-                    gLeft = ((1 - Y) * (double)pUL.green + Y * (double)pLL.green);
-                    bLeft = ((1 - Y) * (double)pUL.blue + Y * (double)pLL.blue);
-                    rRight = ((1 - Y) * (double)pUR.red + Y * (double)pLR.red);
-                    gRight = ((1 - Y) * (double)pUR.green + Y * (double)pLR.green);
-                    bRight = ((1 - Y) * (double)pUR.blue + Y * (double)pLR.blue);
+                    Y = Y - it;
+                    rLeft = ((1 - Y) * pUL.red + Y * pLL.red);
+                    gLeft = ((1 - Y) * pUL.green + Y * pLL.green);
+                    bLeft = ((1 - Y) * pUL.blue + Y * pLL.blue);
+                    rRight = ((1 - Y) * pUR.red + Y * pLR.red);
+                    gRight = ((1 - Y) * pUR.green + Y * pLR.green);
+                    bRight = ((1 - Y) * pUR.blue + Y * pLR.blue);
 
                     // interpolate horizontally within pixel, convert to integer
-                    Y = X - (double)jl;
+                    Y = X - jl;
                     // The weights sum to 1, so the rounded result stays within 0..255 for the byte
                     // cast.
                     rRow[j] = (byte)(Math.Round((1 - Y) * rLeft + Y * rRight));
@@ -389,7 +388,7 @@ namespace ThemaG
 
             }       // end of main row loop - output image rows
 
-        }       // end of Make
+        }       // end of BilinearInterp
 
         private void btn_cancel_Click(object sender, EventArgs e)
         {

@@ -619,7 +619,7 @@ namespace ThemaG
 
 				//Read IFD0
 				file.Seek(offset, SeekOrigin.Begin);
-				numEntries = (int)ff.ReadInt16();
+				numEntries = ff.ReadInt16();
 
                  //scan the numbered entries and extract data
                 for (int i = 0; i < numEntries; i++)

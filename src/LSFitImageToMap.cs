@@ -43,7 +43,7 @@ namespace ThemaG
 		* if jSkip == -1 then just do normal fit.
 
 		 */
-		/// METHOD/FUNCTION FitToMap
+		/// METHOD/FUNCTION Fit
 		/// 
 		/// 
 		/// 
@@ -164,9 +164,9 @@ namespace ThemaG
 				double uhat, vhat;
 				xy2uv(MarkBox[j].MarkXY.X, MarkBox[j].MarkXY.Y, out uhat, out vhat);
 				if (jSkip >= 0 && j == jSkip)
-					MarkBox[j].MarkUVHatCross = new Pointd((double)uhat, (double)vhat);
+					MarkBox[j].MarkUVHatCross = new Pointd(uhat, vhat);
 				else if(jSkip < 0)
-					MarkBox[j].MarkUVHat = new Pointd((double)uhat, (double)vhat);
+					MarkBox[j].MarkUVHat = new Pointd(uhat, vhat);
 				cumError += Math.Pow(Math.Sqrt(Math.Pow(MarkBox[j].MarkUV.X - uhat, 2) + Math.Pow(MarkBox[j].MarkUV.Y - vhat, 2)), 2);
 			}
 			cumError = Math.Sqrt(cumError / MarkBox.Count);

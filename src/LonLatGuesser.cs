@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using ThemaG;
 using Mapack;
 
 namespace ThemaG
@@ -192,7 +191,7 @@ namespace ThemaG
         private Pointd GuessLL(Point UV0, Point UV1, Point UV2, Pointd LL0, Pointd LL1, Pointd LL2, Point UVnew)
         {
             Pointd XYnew = GuessXY(UV0, UV1, UV2, LL0, LL1, LL2, UVnew);
-            return RoundToMinutes(XYnew); ;
+            return RoundToMinutes(XYnew);
         }
 
         /// <summary>

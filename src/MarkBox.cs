@@ -141,7 +141,7 @@ namespace ThemaG
 
         public void updateSize(Size fullSize, Size searchSize)
         {
-            // this is called in the RowStuff class when a new ProjectionLayout is being used
+            // this is called by Common.applyPreferences when new window sizes or colours are applied
             FullSize = fullSize;
             // The control is resized to the new FullSize before the image is re-extracted, so the
             // crosshair drawn at FullSize/2 stays at the visual centre.

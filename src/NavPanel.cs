@@ -335,8 +335,8 @@ namespace ThemaG
             bool foundAMarker = false;
 
             //full size of search window in pixels
-            double mapWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / (double)Common.imageFile.ScanWidth);
-            double mapWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / (double)Common.imageFile.ScanHeight);
+            double mapWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / Common.imageFile.ScanWidth);
+            double mapWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / Common.imageFile.ScanHeight);
 
 
             //screen resolution -> if zoomed in, this number is lower - a stricter search area
@@ -393,8 +393,8 @@ namespace ThemaG
                 
                 
                 Point markerCenterUV = Common.controlMarks[Common.currentMarkerNum].CenterUV;
-                newScanPointX = markerCenterUV.X * ((double)mapImage.Width / (double)Common.imageFile.ScanWidth);
-                newScanPointY = Common.controlMarks[Common.currentMarkerNum].CenterUV.Y * ((double)mapImage.Height / (double)Common.imageFile.ScanHeight);
+                newScanPointX = markerCenterUV.X * ((double)mapImage.Width / Common.imageFile.ScanWidth);
+                newScanPointY = Common.controlMarks[Common.currentMarkerNum].CenterUV.Y * ((double)mapImage.Height / Common.imageFile.ScanHeight);
 
                 scanCenterPoint = new Point((int)newScanPointX, (int)newScanPointY);
             }
@@ -651,9 +651,9 @@ namespace ThemaG
             
             imageDrawer.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
 
-            Pen regionPen = new Pen(Common.markBoxColor, (float)Common.markBoxBorderWidth);
-            Pen whitePen = new Pen(Color.White, (float)Common.markBoxBorderWidth);
-            Pen blackPen = new Pen(Color.Black, (float)Common.markBoxBorderWidth);
+            Pen regionPen = new Pen(Common.markBoxColor, Common.markBoxBorderWidth);
+            Pen whitePen = new Pen(Color.White, Common.markBoxBorderWidth);
+            Pen blackPen = new Pen(Color.Black, Common.markBoxBorderWidth);
 
             int i = 0;
             foreach (MarkBox controlBox in Common.controlMarks)
@@ -666,14 +666,14 @@ namespace ThemaG
                     if (Common.currentMarkerNum != -1)
                     {
                         regionPen.Dispose();
-                        regionPen = new Pen(Common.markBoxColor, (float)Common.markBoxBorderWidth);
+                        regionPen = new Pen(Common.markBoxColor, Common.markBoxBorderWidth);
 
                     }
 
 
                     //full size of search window in pixels
-                    double mapWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / (double)Common.imageFile.ScanWidth);
-                    double mapWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / (double)Common.imageFile.ScanHeight);
+                    double mapWindowWidth = Common.searchWindowSize.Width * ((double)mapImage.Width / Common.imageFile.ScanWidth);
+                    double mapWindowHeight = Common.searchWindowSize.Height * ((double)mapImage.Height / Common.imageFile.ScanHeight);
 
 
                     int boxTopLeftX = markerPoint.X - (int)(mapWindowWidth / 2 / perPixelZoom);
@@ -727,8 +727,8 @@ namespace ThemaG
             yPoint = scanCenterPoint.Y - ((mouseTrackPanel.Height / 2) - screenPoint.Y) * perPixelZoom;
 
             // Ratio is rounded to an integer first, e.g. 10000/2600 = 3.85 becomes 4.
-            xPoint *= (int)Math.Round((double)Common.imageFile.ScanWidth / (double)mapImage.Width);
-            yPoint *= (int)Math.Round((double)Common.imageFile.ScanHeight / (double)mapImage.Height);
+            xPoint *= (int)Math.Round((double)Common.imageFile.ScanWidth / mapImage.Width);
+            yPoint *= (int)Math.Round((double)Common.imageFile.ScanHeight / mapImage.Height);
             Point mapPoint = new Point(xPoint, yPoint);
 
             return mapPoint;
@@ -743,8 +743,8 @@ namespace ThemaG
             
             // Uses the same rounded integer ratio as screenToMap, so the two conversions stay
             // consistent with each other.
-            mapPoint.X /= (int)Math.Round((double)Common.imageFile.ScanWidth / (double)mapImage.Width);
-            mapPoint.Y /= (int)Math.Round((double)Common.imageFile.ScanHeight / (double)mapImage.Height);
+            mapPoint.X /= (int)Math.Round((double)Common.imageFile.ScanWidth / mapImage.Width);
+            mapPoint.Y /= (int)Math.Round((double)Common.imageFile.ScanHeight / mapImage.Height);
 
             int xPoint, yPoint;
             xPoint = canvasSize.Width / 2 - (scanCenterPoint.X - mapPoint.X) / perPixelZoom ;

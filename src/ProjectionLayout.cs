@@ -314,7 +314,6 @@ namespace ThemaG
                 ProjName = "Best Fit";
                 Proj4String = "";
 
-                ErrParms = "";
                 ErrParms = LoadMapvalsFromTextBoxes(false); //MustHave false
                 if (ErrParms.Length > 1) { MessageBox.Show(ErrParms); return false; }
             }
